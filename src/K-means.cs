@@ -226,6 +226,14 @@ namespace Klastrovanie_WPF
             vysledneKlastre = klastre;
         }
 
+        // klastre v povodnych suradniciach, kazdy vlastnou farbou, a ich centroidy
+        private void zobrazGraf(VysledokForm vysledokForm, int typGrafu)
+        {
+            vykreslenieGrafu.pridajKlastre(vysledokForm.plotter, klastre, vstup);
+            vykreslenieGrafu.pridajBody(vysledokForm.plotter, centroidy.Select(c => retransformacia(c)), System.Windows.Media.Colors.Black, 10);
+            vysledokForm.Show();
+        }
+
         private void ulozModel(ref List<List<double>> centroidy)        //ulozi model ak nieje chybny
         {
             if (centroidy != null)

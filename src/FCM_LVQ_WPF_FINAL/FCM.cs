@@ -243,6 +243,14 @@ namespace Klastrovanie_WPF
             return retransVektor;
         }
 
+        // klastre v povodnych suradniciach, kazdy vlastnou farbou, a ich centroidy
+        private void zobrazGraf(VysledokForm f, int typGrafu)
+        {
+            vykreslenieGrafu.pridajKlastre(f.plotter, klastre, vstup);
+            vykreslenieGrafu.pridajBody(f.plotter, centroidy.Select(c => retransformacia(c)), System.Windows.Media.Colors.Black, 10);
+            f.Show();
+        }
+
         public double chybovaFunkcia(double[,] U)
         {
             double s = 0;

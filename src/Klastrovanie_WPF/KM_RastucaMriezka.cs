@@ -282,6 +282,14 @@ namespace Klastrovanie_WPF
             return vektorRetrans;
         }
 
+        // vstupne body, neurony a spojnice susednych neuronov mriezky
+        private void zobrazGraf(VysledokForm forma, int typGrafu)
+        {
+            vykreslenieGrafu.pridajBody(forma.plotter, vstupPovodny, System.Windows.Media.Colors.Gray, 4);
+            vykreslenieGrafu.pridajMriezku(forma.plotter, vahy.Select(v => retransformacia(v)).ToList(), sirka, vyska);
+            forma.Show();
+        }
+
         void ulozRastMriezkaModel(ref List<List<double>> vahy)
         {
             if (vahy != null)

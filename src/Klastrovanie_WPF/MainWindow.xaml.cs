@@ -133,6 +133,13 @@ namespace Klastrovanie_WPF
             }
         }
 
+        // zobrazenie nacitanych 2-rozmernych dat
+        private void zobrazData(vstupForm vF)
+        {
+            vykreslenieGrafu.pridajBody(vF.plotter, vstup, System.Windows.Media.Colors.Blue, 5);
+            vF.Show();
+        }
+
         private void spracujPrvyRiadokVstup(ref String[] vzor_vystup, ref StreamReader stream_reader)
         {
             #region premenna

@@ -311,6 +311,16 @@ namespace Klastrovanie_WPF
             return vektDecode;
         }
 
+        /// <summary>
+        /// Graf: vektory po klastroch v povodnych suradniciach a stredy RBF jednotiek
+        /// </summary>
+        private void zobrazGraf(VysledokForm vysledokForm, List<List<double>> vstupneVektory)
+        {
+            vykreslenieGrafu.pridajKlastre(vysledokForm.plotter, klastre, vstupneVektory.Select(v => retransformacia(v, minMaxHodnotyVstup)).ToList());
+            vykreslenieGrafu.pridajBody(vysledokForm.plotter, RbfJednotky.Select(r => retransformacia(r.stred, minMaxHodnotyVstup)), System.Windows.Media.Colors.Black, 10);
+            vysledokForm.Show();
+        }
+
 
         /// <summary>
         /// Funkcia urci pozadovane vystupy z vektoru, ktoremu sme nastavili hodnoty na 0 alebo 1 pre klasifikaciu

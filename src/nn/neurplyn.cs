@@ -33,7 +33,7 @@ namespace Klastrovanie_WPF
         /// Inicializačný konštruktor znázorňujúci atribúty neurónového plynu
         /// </summary>
         public KM_NeuronovyPlyn(List<List<double>> vst, List<List<double>> vstTrans, List<minMax> mnMxHodnoty, int maxPocNeur)
-            : base(vstTrans, radSkuper: 1, topologia: 2)
+            : base(vstTrans, sir: 2, vys: 1)
         {
             this.parUcVN = vstupneHodnoty.NeurPlynParUceniaVN;
             this.parUcSN = vstupneHodnoty.NeurPlynParUceniaSN;
@@ -402,6 +402,21 @@ namespace Klastrovanie_WPF
             }
 
             return vystupne;
+        }
+
+        /// <summary>
+        /// Graf: vstupne body, neurony a hrany medzi nimi (pre 2-rozmerne data)
+        /// </summary>
+        private void zobrazGraf(VysledokForm vysledokForm, int typGrafu)
+        {
+            List<List<double>> neurony = vahy.Select(v => retransformacia(v)).ToList();
+            vykreslenieGrafu.pridajBody(vysledokForm.plotter, vstupPovodny, System.Windows.Media.Colors.Gray, 4);
+            for (int i = 0; i < hrany.Count; i++)
+                for (int j = i + 1; j < hrany[i].Count; j++)
+                    if (hrany[i][j] != -1)
+                        vykreslenieGrafu.pridajUsecku(vysledokForm.plotter, neurony[i], neurony[j]);
+            vykreslenieGrafu.pridajBody(vysledokForm.plotter, neurony, System.Windows.Media.Colors.Red, 7);
+            vysledokForm.Show();
         }
 
         #region metódy pre prácu s natrénovaným modelom

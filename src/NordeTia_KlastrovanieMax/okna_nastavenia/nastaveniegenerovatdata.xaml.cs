@@ -253,6 +253,14 @@ namespace Klastrovanie_WPF
             return Math.Sqrt(suma);
         }
 
+        // zobrazenie vygenerovanych 2-rozmernych dat, kazda skupina vlastnou farbou
+        private void zobrazData(vstupForm vF)
+        {
+            for (int i = 0; i < pocetVsetkyZhluky; i++)
+                vykreslenieGrafu.pridajBody(vF.plotter, vstup.Where((v, k) => vystupIndexZhluk[k] == i), vykreslenieGrafu.farba(i), 5);
+            vF.Show();
+        }
+
         private void kontrolaParametrov()
         {
             if (zadanaDimenziaVstupov < 2)

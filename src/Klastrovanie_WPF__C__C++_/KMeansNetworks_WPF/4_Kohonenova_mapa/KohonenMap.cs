@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 
 namespace Klastrovanie_WPF
@@ -179,6 +180,14 @@ namespace Klastrovanie_WPF
             }
 
             return retransVektor;
+        }
+
+        // vstupne body, neurony a spojnice susednych neuronov mriezky
+        private void zobrazGraf(VysledokForm vysledkovaObrazovka, int typGrafu)
+        {
+            vykreslenieGrafu.pridajBody(vysledkovaObrazovka.plotter, vstupPovodny, System.Windows.Media.Colors.Gray, 4);
+            vykreslenieGrafu.pridajMriezku(vysledkovaObrazovka.plotter, vahy.Select(v => retransformacia(v)).ToList(), sirka, vyska);
+            vysledkovaObrazovka.Show();
         }
 
         public void vratZoznamNeuronyMriezka(out System.Collections.Generic.List<System.Collections.Generic.List<double>> vysledneVahy)
