@@ -791,10 +791,10 @@ namespace Klastrovanie_WPF
         /// </summary>
         void inicializujEKF()
         { 
-            p0 = 0.9; q = 0.00001; 
+            p0 = vstupneHodnoty.EKFKovariancnaInitHodnota; q = vstupneHodnoty.EKFNahodnyKrok; 
             z = dimVystup + dimVstup + 1; 
             P = vytvorDiagonalnuMaticu(ref z, p0);      //First covariance matrix - initialized as identity matrix multiplied by a fixed constant p0, 
-            R = vytvorDiagonalnuMaticu(ref dimVystup, 0.5);
+            R = vytvorDiagonalnuMaticu(ref dimVystup, vstupneHodnoty.EKFSumInitHodnota);
         }
 
         /// <summary>
