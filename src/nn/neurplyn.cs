@@ -89,6 +89,7 @@ namespace Klastrovanie_WPF
             }
 
             this.ulozNeurPlynModel(ref vahy);
+            sirka = vahy.Count; //plyn je jeden riadok (vyska 1) so vsetkymi neuronmi - pre urcNajblizsiNeuron v textovom vypise
 
             if (zobrazVysledok)
             {
@@ -434,6 +435,7 @@ namespace Klastrovanie_WPF
         public void pouziNaucenyModel(bool zobrazVysledok)
         {
             this.vahy = vstupneHodnoty.NeurPlynModel;
+            sirka = vahy.Count; //plyn je jeden riadok (vyska 1) so vsetkymi neuronmi - pre urcNajblizsiNeuron v textovom vypise
             if (zobrazVysledok)
             {
                 if (dim == 2)
