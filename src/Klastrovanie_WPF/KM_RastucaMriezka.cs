@@ -295,6 +295,8 @@ namespace Klastrovanie_WPF
             if (vahy != null)
             {
                 vstupneHodnoty.RastMriezkaModel = vahy;
+                vstupneHodnoty.RastMriezkaModelSirka = sirka;
+                vstupneHodnoty.RastMriezkaModelVyska = vyska;
                 vstupneHodnoty.RastMriezkaNacitanyModel = true;
                 vstupneHodnoty.nacitanyModel = true;
             }
@@ -304,6 +306,8 @@ namespace Klastrovanie_WPF
         public void pouziNaucenyModel(bool zobrazVysledok)
         {
             vahy = vstupneHodnoty.RastMriezkaModel;
+            sirka = vstupneHodnoty.RastMriezkaModelSirka;
+            vyska = vstupneHodnoty.RastMriezkaModelVyska;
 
             if (zobrazVysledok)
             {

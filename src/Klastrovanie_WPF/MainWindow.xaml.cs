@@ -913,6 +913,7 @@ namespace Klastrovanie_WPF
                 using (StreamWriter outputfile = new StreamWriter(fileDialog.FileName, false))
                 {
                     outputfile.WriteLine("RASTUCAMRIEZKA");
+                    outputfile.WriteLine(vstupneHodnoty.RastMriezkaModelSirka + " " + vstupneHodnoty.RastMriezkaModelVyska);
 
                     for (int i = 0; i < vstupneHodnoty.RastMriezkaModel.Count; i++)
                     {
@@ -1401,6 +1402,11 @@ namespace Klastrovanie_WPF
 
         private void nacitajRastMriezkaModel(ref StreamReader stream_reader)
         {
+            //sirka a vyska naucenej mriezky
+            String[] rozmery = stream_reader.ReadLine().Trim().Split(' ');
+            vstupneHodnoty.RastMriezkaModelSirka = Int32.Parse(rozmery[0]);
+            vstupneHodnoty.RastMriezkaModelVyska = Int32.Parse(rozmery[1]);
+
             List<List<double>> model = new List<List<double>>();
             String line = stream_reader.ReadLine();
             while (line != null)

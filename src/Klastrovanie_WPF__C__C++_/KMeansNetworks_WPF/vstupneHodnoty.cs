@@ -84,6 +84,8 @@ namespace Klastrovanie_WPF
         public static double RastMriezParUcenia = 0.05;
         public static double RastMriezSirkaGauss = 0.9;
         public static bool RastMriezkaNacitanyModel = false;
+        public static int RastMriezkaModelSirka = 2;
+        public static int RastMriezkaModelVyska = 2;
 
         //neuronovy plyn
         public static int NeurPlynMaxPocetNeuron = 50;
