@@ -189,7 +189,7 @@ namespace Klastrovanie_WPF
                 }
 
                 double plus, minus;
-                double poz = ((zadanaMaxHodnotaVstupov - zadanaMinHodnotaVstupov) / 100.0) * (zadanyRozptylRovnomRozdel / 2);
+                double poz = ((zadanaMaxHodnotaVstupov - zadanaMinHodnotaVstupov) / 100.0) * (zadanyRozptylRovnomRozdel / 2.0);
                 int j = 0;
                 for (; j < zadanyPocetVstupRovnomRozdel; j++)
                 {
