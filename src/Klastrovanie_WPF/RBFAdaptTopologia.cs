@@ -303,7 +303,7 @@ namespace Klastrovanie_WPF
         double spocitajRbfFunkciu(List<double> vektor, ref int index)
         {
             double Exp = 0;
-            double vzdialenost = vzdialenostVektorov(vektor, RbfJednotky[index].stred) / (2 * Math.Pow(RbfJednotky[index].sirkaRbfJednotky, 2));
+            double vzdialenost = vzdialenostVektorov(vektor, RbfJednotky[index].stred) / Math.Pow(RbfJednotky[index].sirkaRbfJednotky, 2);
 
             Exp = Math.Exp(-1 * vzdialenost);
 
@@ -858,7 +858,7 @@ namespace Klastrovanie_WPF
             List<List<double>> B2 = sucinMatic(ref vahaNr, ref B2_rozmerStr, 2 * vystupNr / Math.Pow(sirkaNr, 2));
             List<double> B3_rozmerStr = new List<double>();
             for (int i = 0; i < vahaNr.Count; i++)
-                B3_rozmerStr.Add((vystupNr * 2 * vahaNr[i] * vzdialenostOdNr) / (Math.Pow(sirkaNr, 3)));
+                B3_rozmerStr.Add((vystupNr * 2 * vahaNr[i] * Math.Pow(vzdialenostOdNr, 2)) / (Math.Pow(sirkaNr, 3)));
             // spájanie matic do jednej je potrebné nájsť rozmer celej matice
             List<double> B_vektor_prechodny;
             for (int i = 0; i < dimVystup; i++)

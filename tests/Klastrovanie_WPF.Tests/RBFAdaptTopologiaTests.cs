@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using Klastrovanie_WPF;
 using Xunit;
 
@@ -66,6 +68,42 @@ namespace Klastrovanie_WPF.Tests
             vytvorSiet().gapUciaciProces();
             Assert.True(vstupneHodnoty.GAPNacitanyModel);
             overModel(vstupneHodnoty.GAPModelRBFJednotky, vstupneHodnoty.GAPModelVahy);
+        }
+
+        // sukromna metoda siete s danym poctom parametrov; ref a out hodnoty sa vratia v poli argumenty
+        private static object volaj(RBFAdaptTopologia siet, string nazov, params object[] argumenty)
+        {
+            return typeof(RBFAdaptTopologia).GetMethods(BindingFlags.NonPublic | BindingFlags.Instance)
+                .Single(m => m.Name == nazov && m.GetParameters().Length == argumenty.Length).Invoke(siet, argumenty);
+        }
+
+        // spracovanie vektorov (spracujVektory) pocita RBF jednotku tak ako ucenie, exp(-|x - c|^2 / s^2),
+        // a matica B pre EKF su derivacie vystupu w * exp(-|x - c|^2 / s^2) podla w, c a s
+        [Fact]
+        public void RBF_aktivacia_spracovania_ako_pri_uceni_a_gradient_EKF()
+        {
+            RBFAdaptTopologia siet = vytvorSiet();
+            List<double> c = vstupneHodnoty.vstupDataTransform[0];
+            volaj(siet, "vytvorPrvuRbfJednotku", c);        // sirka 0.5
+            List<double> x = new List<double> { c[0] + 0.15, c[1] + 0.2 };
+
+            object[] ucenie = { x, 0, 0.0 };
+            double fi = (double)volaj(siet, "spocitajRbfFunkciu", ucenie);
+            Assert.Equal(Math.Exp(-0.0625 / 0.25), fi, 12);
+            Assert.Equal(fi, (double)volaj(siet, "spocitajRbfFunkciu", x, 0), 12);
+
+            // parametre m = [w1, w2, c1, c2, s] ako vo vytvorVektorM; B[k][i] = d y_i / d m_k
+            List<double> m = new List<double> { 1, -2, c[0], c[1], 0.5 };
+            Func<List<double>, int, double> y = (p, i) => p[i] * Math.Exp(-(Math.Pow(x[0] - p[2], 2) + Math.Pow(x[1] - p[3], 2)) / (p[4] * p[4]));
+            var B = (List<List<double>>)volaj(siet, "vytvorGradientnuMaticuB", x, m.GetRange(0, 2), c, 0.5, fi, ucenie[2]);
+            for (int k = 0; k < 5; k++)
+                for (int i = 0; i < 2; i++)
+                {
+                    List<double> plus = new List<double>(m), minus = new List<double>(m);
+                    plus[k] += 1e-6;
+                    minus[k] -= 1e-6;
+                    Assert.Equal((y(plus, i) - y(minus, i)) / 2e-6, B[k][i], 5);
+                }
         }
     }
 }
