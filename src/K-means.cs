@@ -213,7 +213,7 @@ namespace Klastrovanie_WPF
             for (int i = 0; i < klastre.Count; i++)
             {
                 for (int j = 0; j < klastre[i].Count; j++)
-                    value = value + Math.Pow(vzdialenostVektorov(vstupTrans[klastre[i][j]], centroidy[i]), 2);
+                    value = value + vzdialenostVektorov(vstupTrans[klastre[i][j]], centroidy[i]);
             }
             return value;
         }
