@@ -65,7 +65,7 @@ namespace Klastrovanie_WPF
             int tmax = sirka * vyska * lambdaD;
             for (int t = 1; t <= tmax; t++)
             {
-                parUc = parUc * Math.Pow(parUceniaD / parUc, ((double)t / tmax));
+                parUc = vstupneHodnoty.RastMriezParUcenia * Math.Pow(parUceniaD / vstupneHodnoty.RastMriezParUcenia, ((double)t / tmax));
                 
                 List<double> vstupVektor = nahodneVyberVektor();
                 int[] vitaz = urcNajblizsiNeuron(vstupVektor);
