@@ -56,9 +56,11 @@ namespace Klastrovanie_WPF
 
         private void minPocKlastrovTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            int hodnota;
+            int hodnota, maxHodnota;
             if (int.TryParse(minPocKlastrovTextBox.Text, out hodnota))
                 vstupneHodnoty.KmeansPocetMinKlastrov = hodnota;
+            if (int.TryParse(maxPocKlastrovTextBox.Text, out maxHodnota))
+                vstupneHodnoty.KmeansPocetMaxKlastrov = maxHodnota;
             if (hodnota < 2 || hodnota >= vstupneHodnoty.KmeansPocetMaxKlastrov)
             {
                 vstupneHodnoty.KmeansPocetMinKlastrov = 2;
@@ -68,10 +70,12 @@ namespace Klastrovanie_WPF
 
         private void maxPocKlastrovTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            int hodnota;
+            int hodnota, minHodnota;
             if (int.TryParse(maxPocKlastrovTextBox.Text, out hodnota))
                 vstupneHodnoty.KmeansPocetMaxKlastrov = hodnota;
-            if (hodnota < 2 || hodnota <= vstupneHodnoty.KmeansPocetMinKlastrov)
+            if (int.TryParse(minPocKlastrovTextBox.Text, out minHodnota))
+                vstupneHodnoty.KmeansPocetMinKlastrov = minHodnota;
+            if (hodnota < 2 || hodnota <= vstupneHodnoty.KmeansPocetMinKlastrov || vstupneHodnoty.KmeansPocetMinKlastrov < 2)
             {
                 vstupneHodnoty.KmeansPocetMinKlastrov = 2;
                 vstupneHodnoty.KmeansPocetMaxKlastrov = 7;

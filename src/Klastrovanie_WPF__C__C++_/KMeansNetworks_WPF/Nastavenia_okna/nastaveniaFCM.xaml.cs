@@ -97,8 +97,9 @@ namespace Klastrovanie_WPF
         //event handlery
         private void minPocKlastrovTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            int num;
+            int num, maxNum;
             if (int.TryParse(minPocKlastrovTextBox.Text, out num)) vstupneHodnoty.FCMPocetMinKlastrov = num;
+            if (int.TryParse(maxPocKlastrovTextBox.Text, out maxNum)) vstupneHodnoty.FCMPocetMaxKlastrov = maxNum;
 
             if (num < 2 || num >= vstupneHodnoty.FCMPocetMaxKlastrov)
             {
@@ -109,10 +110,11 @@ namespace Klastrovanie_WPF
 
         private void maxPocKlastrovTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            int num;
+            int num, minNum;
             if (int.TryParse(maxPocKlastrovTextBox.Text, out num)) vstupneHodnoty.FCMPocetMaxKlastrov = num;
+            if (int.TryParse(minPocKlastrovTextBox.Text, out minNum)) vstupneHodnoty.FCMPocetMinKlastrov = minNum;
 
-            if (num < 2 || num <= vstupneHodnoty.FCMPocetMinKlastrov)
+            if (num < 2 || num <= vstupneHodnoty.FCMPocetMinKlastrov || vstupneHodnoty.FCMPocetMinKlastrov < 2)
             {
                 vstupneHodnoty.FCMPocetMinKlastrov = 2;
                 vstupneHodnoty.FCMPocetMaxKlastrov = 7;
