@@ -63,9 +63,10 @@ namespace Klastrovanie_WPF
             }
 
             int tmax = sirka * vyska * lambdaD;
+            double parUcZaciatok = parUc;
             for (int t = 1; t <= tmax; t++)
             {
-                parUc = vstupneHodnoty.RastMriezParUcenia * Math.Pow(parUceniaD / vstupneHodnoty.RastMriezParUcenia, ((double)t / tmax));
+                parUc = parUcZaciatok * Math.Pow(parUceniaD / parUcZaciatok, ((double)t / tmax));
                 
                 List<double> vstupVektor = nahodneVyberVektor();
                 int[] vitaz = urcNajblizsiNeuron(vstupVektor);
