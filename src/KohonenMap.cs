@@ -7,14 +7,14 @@ namespace Klastrovanie_WPF
 {
     class KohonenMap : SOM
     {
-        public System.Collections.Generic.List<System.Collections.Generic.List<double>> vstupPovodny;
-        private System.Collections.Generic.List<System.Collections.Generic.List<double>> vstupTrans;
-        private System.Collections.Generic.List<minMax> minMaxHodnoty;
+        public List<List<double>> vstupPovodny;
+        private List<List<double>> vstupTrans;
+        private List<minMax> minMaxHodnoty;
         private int dim;
         private int pocetIteracii;
         public double parUc;                           //parameter ucenia, meni sa v priebehu ucenia
 
-        public KohonenMap(System.Collections.Generic.List<System.Collections.Generic.List<double>> vst, System.Collections.Generic.List<System.Collections.Generic.List<double>> vstTrans, System.Collections.Generic.List<minMax> mnMxHodnoty, int sirka, int vyska, int pocIteracii)
+        public KohonenMap(List<List<double>> vst, List<List<double>> vstTrans, List<minMax> mnMxHodnoty, int sirka, int vyska, int pocIteracii)
             : base(vstTrans, sirka, vyska)
         {
             this.vstupPovodny = vst;
@@ -33,7 +33,7 @@ namespace Klastrovanie_WPF
 
                 for (int i = 0; i < vstup.Count; i++)
                 {
-                    System.Collections.Generic.List<double> vstupVektor = nahodneVyberVektor();     //losuje sa vstupny vektor
+                    List<double> vstupVektor = nahodneVyberVektor();     //losuje sa vstupny vektor
                     int[] vitaz = urcNajblizsiNeuronPrincipSvedomia(vstupVektor);    //urci neuron, ktoreho vekotor je najblizsi vstupnemu
                     aktualizujVahy(vitaz, vstupVektor); //obnovia sa vahy neuronov
                 }
@@ -51,7 +51,7 @@ namespace Klastrovanie_WPF
 
                 for (int i = 0; i < vstup.Count; i++)
                 {
-                    System.Collections.Generic.List<double> vstupVektor = nahodneVyberVektor();     //losuje sa vstupny vektor
+                    List<double> vstupVektor = nahodneVyberVektor();     //losuje sa vstupny vektor
                     int[] vitaz = urcNajblizsiNeuronPrincipSvedomia(vstupVektor);    //urci neuron, ktoreho vekotor je najblizsi vstupnemu
 
                     aktualizujVahy(vitaz, vstupVektor);             //obnovia sa vahy neuronov
@@ -78,19 +78,19 @@ namespace Klastrovanie_WPF
 
                     //spravim kmeans na kohonena a potom priradim vektory kmeans
                     //v dalsom kroku priradim vektory kohonenovi podla toho k ktorej kmeans grupe patria
-                    System.Collections.Generic.List<minMax> transformacneHodnoty = new System.Collections.Generic.List<minMax>();
-                    System.Collections.Generic.List<System.Collections.Generic.List<double>> vstupVektorTrans = transformujData(vahy, out transformacneHodnoty);
+                    List<minMax> transformacneHodnoty = new List<minMax>();
+                    List<List<double>> vstupVektorTrans = transformujData(vahy, out transformacneHodnoty);
 
                     Kmeans kmeansKohonen = new Kmeans(vahy, vstupVektorTrans, transformacneHodnoty);
                     kmeansKohonen.ucenie(vstupneHodnoty.KmeansPocetKlastrov, false, false);
 
-                    System.Collections.Generic.List<System.Collections.Generic.List<int>> klasterKohonen;
+                    List<List<int>> klasterKohonen;
                     kmeansKohonen.vratZoznamKlastre(out klasterKohonen);
 
                     //premiena indexy vektorov kmeans na indexy vektorov Kohonenovej zakladnej sady
-                    System.Collections.Generic.List<System.Collections.Generic.List<int>> klasterKohonenOrig = new System.Collections.Generic.List<System.Collections.Generic.List<int>>();
+                    List<List<int>> klasterKohonenOrig = new List<List<int>>();
                     for (int i = 0; i < klasterKohonen.Count; i++)
-                        klasterKohonenOrig.Add(new System.Collections.Generic.List<int>());
+                        klasterKohonenOrig.Add(new List<int>());
 
                     for (int i = 0; i < vstupTrans.Count; i++)
                     {
@@ -133,7 +133,7 @@ namespace Klastrovanie_WPF
                 }
             }
         }
-        private void aktualizujVahy(int[] vitaz, System.Collections.Generic.List<double> vstupVektor)
+        private void aktualizujVahy(int[] vitaz, List<double> vstupVektor)
         {
             if (polomer != 0)
             {
@@ -162,9 +162,9 @@ namespace Klastrovanie_WPF
             }
         }
 
-        public System.Collections.Generic.List<double> retransformacia(System.Collections.Generic.List<double> vektor)
+        public List<double> retransformacia(List<double> vektor)
         {
-            System.Collections.Generic.List<double> retransVektor = new System.Collections.Generic.List<double>();
+            List<double> retransVektor = new List<double>();
 
             //neznama dimenzia
             //generalizujem - dimraz sa rovna dimenzi vektorov (klastrov)
@@ -190,13 +190,13 @@ namespace Klastrovanie_WPF
             vysledkovaObrazovka.Show();
         }
 
-        public void vratZoznamNeuronyMriezka(out System.Collections.Generic.List<System.Collections.Generic.List<double>> vysledneVahy)
+        public void vratZoznamNeuronyMriezka(out List<List<double>> vysledneVahy)
         {
             //vykresli sa zo zaoblenych vah neuronu
             vysledneVahy = vahy;
         }
 
-        private void ulozKohonenMapaModel(ref System.Collections.Generic.List<System.Collections.Generic.List<double>> vahy)
+        private void ulozKohonenMapaModel(ref List<List<double>> vahy)
         {
             if (vahy != null)
             {
@@ -228,19 +228,19 @@ namespace Klastrovanie_WPF
 
                     //spravim kmeans na kohonena a potom priradim vektory kmeans
                     //v dalsom kroku priradim vektory kohonenovi podla toho k ktorej kmeans grupe patria
-                    System.Collections.Generic.List<minMax> transformacneHodnoty = new System.Collections.Generic.List<minMax>();
-                    System.Collections.Generic.List<System.Collections.Generic.List<double>> vstupVektorTrans = transformujData(vahy, out transformacneHodnoty);
+                    List<minMax> transformacneHodnoty = new List<minMax>();
+                    List<List<double>> vstupVektorTrans = transformujData(vahy, out transformacneHodnoty);
 
                     Kmeans kmeansKohonen = new Kmeans(vahy, vstupVektorTrans, transformacneHodnoty);
                     kmeansKohonen.ucenie(vstupneHodnoty.KmeansPocetKlastrov, false, false);
 
-                    System.Collections.Generic.List<System.Collections.Generic.List<int>> klasterKohonen;
+                    List<List<int>> klasterKohonen;
                     kmeansKohonen.vratZoznamKlastre(out klasterKohonen);
 
                     //premiena indexy vektorov kmeans na indexy vektorov Kohonenovej zakladnej sady
-                    System.Collections.Generic.List<System.Collections.Generic.List<int>> klasterKohonenOrig = new System.Collections.Generic.List<System.Collections.Generic.List<int>>();
+                    List<List<int>> klasterKohonenOrig = new List<List<int>>();
                     for (int i = 0; i < klasterKohonen.Count; i++)
-                        klasterKohonenOrig.Add(new System.Collections.Generic.List<int>());
+                        klasterKohonenOrig.Add(new List<int>());
 
                     for (int i = 0; i < vstupTrans.Count; i++)
                     {

@@ -4,33 +4,33 @@ namespace Klastrovanie_WPF
 {
     public abstract class vstupneHodnoty
     {
-        public static System.Collections.Generic.List<string> nazvyVstupVektory;
-        public static System.Collections.Generic.List<System.Collections.Generic.List<double>> vstupData;
-        public static System.Collections.Generic.List<System.Collections.Generic.List<double>> vstupDataTransform;
-        public static System.Collections.Generic.List<minMax> vstupMinMaxHodnoty;
+        public static List<string> nazvyVstupVektory;
+        public static List<List<double>> vstupData;
+        public static List<List<double>> vstupDataTransform;
+        public static List<minMax> vstupMinMaxHodnoty;
 
-        public static System.Collections.Generic.List<System.Collections.Generic.List<double>> vystupData;
-        public static System.Collections.Generic.List<System.Collections.Generic.List<double>> vystupDataTransform;
-        public static System.Collections.Generic.List<minMax> vystupMinMaxHodnoty;
+        public static List<List<double>> vystupData;
+        public static List<List<double>> vystupDataTransform;
+        public static List<minMax> vystupMinMaxHodnoty;
         
         //nacitane modely
         //dostanu nejake hodnoty len ked pride k ich zapisaniu, ked sa musi ulozit vypocitany model
-        public static System.Collections.Generic.List<System.Collections.Generic.List<double>> KMeansModel;
-        public static System.Collections.Generic.List<System.Collections.Generic.List<double>> FCMModel;
-        public static System.Collections.Generic.List<System.Collections.Generic.List<double>> KohonenModel;
-        public static System.Collections.Generic.List<System.Collections.Generic.List<double>> RastMriezkaModel;
-        public static System.Collections.Generic.List<System.Collections.Generic.List<double>> NeurPlynModel;
-        public static System.Collections.Generic.List<RBFJednotka> RBFModelRBFJednotky;
-        public static System.Collections.Generic.List<System.Collections.Generic.List<double>> RBFModelVahy;
+        public static List<List<double>> KMeansModel;
+        public static List<List<double>> FCMModel;
+        public static List<List<double>> KohonenModel;
+        public static List<List<double>> RastMriezkaModel;
+        public static List<List<double>> NeurPlynModel;
+        public static List<RBFJednotka> RBFModelRBFJednotky;
+        public static List<List<double>> RBFModelVahy;
 
-        public static System.Collections.Generic.List<RBFJednotka> GAPModelRBFJednotky;
-        public static System.Collections.Generic.List<System.Collections.Generic.List<double>> GAPModelVahy;
+        public static List<RBFJednotka> GAPModelRBFJednotky;
+        public static List<List<double>> GAPModelVahy;
 
-        public static System.Collections.Generic.List<RBFJednotka> RANEKFModelRBFJednotky;
-        public static System.Collections.Generic.List<System.Collections.Generic.List<double>> RANEKFModelVahy;
+        public static List<RBFJednotka> RANEKFModelRBFJednotky;
+        public static List<List<double>> RANEKFModelVahy;
 
-        public static System.Collections.Generic.List<RBFJednotka> EMRANModelRBFJednotky;
-        public static System.Collections.Generic.List<System.Collections.Generic.List<double>> EMRANModelVahy;
+        public static List<RBFJednotka> EMRANModelRBFJednotky;
+        public static List<List<double>> EMRANModelVahy;
 
         //podformulare
         public vstupForm vF;
