@@ -74,29 +74,29 @@ namespace Klastrovanie_WPF
         /// Metóda spočítajVystupSiete
         /// </summary>
         /// <param name="vstupVektor"> vstupný vektor pre ktorý sa rátajú jednotlíve hodnoty </param>
-        /// <param name="indexNearestRBF">premenná ktorá si vráti index najbližšej RBF z výpočtov</param>
+        /// <param name="indexNajblizsiaRBF">premenná ktorá si vráti index najbližšej RBF z výpočtov</param>
         /// <param name="vzdialenostOdNajblizsiaRBF">vráti vzdialenosť od najbližšej RBF</param>
         /// <param name="vystupNajblizsiaRBF">vráti výstup z RBF najbližšieje k vstupnému vektoru</param>
         /// <returns></returns>
-        List<double> spocitajVystupSiete(List<double> vstupVektor, out int indexNearestRBF, out double vzdialenostOdNajblizsiaRBF, out double vystupNajblizsiaRBF)
+        List<double> spocitajVystupSiete(List<double> vstupVektor, out int indexNajblizsiaRBF, out double vzdialenostOdNajblizsiaRBF, out double vystupNajblizsiaRBF)
         {
             List<double> vystupRBF = new List<double>();
             List<double> vystupSiete = new List<double>();
 
             vzdialenostOdNajblizsiaRBF = double.MaxValue;
-            indexNearestRBF = 0;
-            double minVzdialenostOdRBF;
+            indexNajblizsiaRBF = 0;
+            double vzdialenostOdRBF;
             for (int i = 0; i < RbfJednotky.Count; i++)
             {
-                vystupRBF.Add(spocitajRbfFunkciu(vstupVektor, ref i, out minVzdialenostOdRBF));
+                vystupRBF.Add(spocitajRbfFunkciu(vstupVektor, ref i, out vzdialenostOdRBF));
                 
-                if (minVzdialenostOdRBF < vzdialenostOdNajblizsiaRBF)
+                if (vzdialenostOdRBF < vzdialenostOdNajblizsiaRBF)
                 {
-                    vzdialenostOdNajblizsiaRBF = minVzdialenostOdRBF;
-                    indexNearestRBF = i;
+                    vzdialenostOdNajblizsiaRBF = vzdialenostOdRBF;
+                    indexNajblizsiaRBF = i;
                 }
             }
-            vystupNajblizsiaRBF = vystupRBF[indexNearestRBF];
+            vystupNajblizsiaRBF = vystupRBF[indexNajblizsiaRBF];
                     
             double vystup;
             for (int i = 0; i < dimVystup; i++)
@@ -117,18 +117,16 @@ namespace Klastrovanie_WPF
         List<int> spocitajNormalizovanVystupSiete(List<double> vstupVektor)
         {
             List<double> vystupRBF = new List<double>();			// normalizovaný výstup
-            List<double> vystupSiete = new List<double>();			// nenormalizovaný výstup
-            double minVzdialenostOdRBF;
+            double vzdialenostOdRBF;
 
             // vystup jednotlivych RBF funkcii
             for (int i = 0; i < RbfJednotky.Count; i++)
-                vystupRBF.Add(spocitajRbfFunkciu(vstupVektor, ref i, out minVzdialenostOdRBF));
+                vystupRBF.Add(spocitajRbfFunkciu(vstupVektor, ref i, out vzdialenostOdRBF));
                        
             List<int> vystupRBFnormalizovany = new List<int>();
             for (int i = 0; i < RbfJednotky.Count; i++)
                 vystupRBFnormalizovany.Add(0);
            
-            double vystup;
             List<double> akyJeVystup = new List<double>();
             double vahaRBF_VyNajvacsi;
             for (int i = 0; i < dimVystup; i++)
@@ -161,14 +159,12 @@ namespace Klastrovanie_WPF
         /// <returns></returns>
         double spocitajRbfFunkciu(List<double> vektor, ref int index, out double vzdialenost)
         {
-            double Exp = 0;
-
             vzdialenost = vzdialenostVektorov(vektor, RbfJednotky[index].stred);
-            Exp = Math.Exp(-1 * vzdialenost / Math.Pow(RbfJednotky[index].sirkaRbfJednotky, 2));
+            double vystup = Math.Exp(-1 * vzdialenost / Math.Pow(RbfJednotky[index].sirkaRbfJednotky, 2));
             // prepočet vzdialenosti
             vzdialenost = Math.Sqrt(vzdialenost);
 
-            return Exp;
+            return vystup;
         }
 
         /// <summary>
@@ -179,11 +175,11 @@ namespace Klastrovanie_WPF
         /// <returns></returns>
         double vzdialenostVektorov(List<double> x, List<double> y)
         {
-            double sucetZvysna = 0; // aktuálna hodnota
+            double sucet = 0; // aktuálna hodnota
             for (int i = 0; i < x.Count; i++)
-                sucetZvysna += (x[i] - y[i]) * (x[i] - y[i]);
+                sucet += (x[i] - y[i]) * (x[i] - y[i]);
 
-            return sucetZvysna;
+            return sucet;
         }
 
         /// <summary>
@@ -302,12 +298,9 @@ namespace Klastrovanie_WPF
         /// <returns>hodnotu z RBF jednotky</returns>
         double spocitajRbfFunkciu(List<double> vektor, ref int index)
         {
-            double Exp = 0;
             double vzdialenost = vzdialenostVektorov(vektor, RbfJednotky[index].stred) / Math.Pow(RbfJednotky[index].sirkaRbfJednotky, 2);
 
-            Exp = Math.Exp(-1 * vzdialenost);
-
-            return Exp;
+            return Math.Exp(-1 * vzdialenost);
         }
 
         /// <summary>
@@ -409,10 +402,10 @@ namespace Klastrovanie_WPF
         public void RANEKFUciaciProces()
         {
             // premenne potrebne v kazdom kroku k
-            List<double>    vypocitaneVysltvo, odchylkaSiete;           
+            List<double>    vypocitanyVystup, odchylkaSiete;           
             double          vzdialenostOdNajblizsiaRBF;      
-            double          minVzdialenost;             
-            int             indexNajblisiaRBF;
+            double          vystupNajblizsiaRBF;             
+            int             indexNajblizsiaRBF;
             inicializujEKF();   // inicializacia premennych pre EKF
             // premenné pre výber trénovacích párov
             List<List<double>> vstupVektory = new List<List<double>>();             //¯ zoznam vektorov ktore sa budu postupne prechádzat
@@ -439,11 +432,11 @@ namespace Klastrovanie_WPF
                     pocetKrokov++;
                     int idx = nahodneCislo.Next(vstupVektory.Count);
 
-                    vypocitaneVysltvo =         spocitajVystupSiete(vstupVektory[idx], 
-                                                out indexNajblisiaRBF, 
+                    vypocitanyVystup =          spocitajVystupSiete(vstupVektory[idx], 
+                                                out indexNajblizsiaRBF, 
                                                 out vzdialenostOdNajblizsiaRBF,
-                                                out minVzdialenost);
-                    odchylkaSiete =             spocitajOdchylkuSiete(vypocitaneVysltvo, vystupHodnoty[idx]);
+                                                out vystupNajblizsiaRBF);
+                    odchylkaSiete =             spocitajOdchylkuSiete(vypocitanyVystup, vystupHodnoty[idx]);
                     double normaOdchylky =      euklidovaNorma(odchylkaSiete);
                     // výpočet hodnoty minVzdialenostRbf (Gaussian width κ)
                     double minVzdialenostRbfJ = Math.Max((vstupneHodnoty.RANEKFMaxVzdialenost * Math.Pow(vstupneHodnoty.RANEKFZoslabKonstanta, pocetKrokov)), vstupneHodnoty.RANEKFMinVzdialenost);
@@ -453,11 +446,11 @@ namespace Klastrovanie_WPF
                     // inak tak musíme upravovať podľa EKF algoritmu odchylku siete
                     else
                     {
-                        EKF(indexNajblisiaRBF,  
-                            vahy[indexNajblisiaRBF], 
-                            RbfJednotky[indexNajblisiaRBF].stred, 
-                            RbfJednotky[indexNajblisiaRBF].sirkaRbfJednotky, 
-                            minVzdialenost, vzdialenostOdNajblizsiaRBF, 
+                        EKF(indexNajblizsiaRBF,  
+                            vahy[indexNajblizsiaRBF], 
+                            RbfJednotky[indexNajblizsiaRBF].stred, 
+                            RbfJednotky[indexNajblizsiaRBF].sirkaRbfJednotky, 
+                            vystupNajblizsiaRBF, vzdialenostOdNajblizsiaRBF, 
                             odchylkaSiete, 
                             vstupVektory[idx]);
 
@@ -508,10 +501,10 @@ namespace Klastrovanie_WPF
         public void EMRANUciaciProces()
         {
             // premenne potrebne v kazdom kroku k
-            List<double>    vypocitaneVysltvo, odchylkaSiete;           
+            List<double>    vypocitanyVystup, odchylkaSiete;           
             double          vzdialenostOdNajblizsiaRBF;      
-            double          minVzdialenost;             
-            int             indexNajblisiaRBF;
+            double          vystupNajblizsiaRBF;             
+            int             indexNajblizsiaRBF;
             List<double>    vektorChyb = new List<double>();                      
             double          chyba = 0;      // Rms chyba posuvného okna  
 
@@ -545,11 +538,11 @@ namespace Klastrovanie_WPF
                 {
                     pocetKrokov++;
                     int idx = nahodneCislo.Next(vstupVektory.Count);
-                    vypocitaneVysltvo =         spocitajVystupSiete(vstupVektory[idx], 
-                                                out indexNajblisiaRBF, 
+                    vypocitanyVystup =          spocitajVystupSiete(vstupVektory[idx], 
+                                                out indexNajblizsiaRBF, 
                                                 out vzdialenostOdNajblizsiaRBF,
-                                                out minVzdialenost);
-                    odchylkaSiete =             spocitajOdchylkuSiete(vypocitaneVysltvo, vystupHodnoty[idx]);
+                                                out vystupNajblizsiaRBF);
+                    odchylkaSiete =             spocitajOdchylkuSiete(vypocitanyVystup, vystupHodnoty[idx]);
                     double normaOdchylky =      euklidovaNorma(odchylkaSiete);  
                     // zapisovanie novozistenych poloizgov do vektora
                     if (vektorChyb.Count < vstupneHodnoty.EMRANPosuvneOknoM)    
@@ -581,11 +574,11 @@ namespace Klastrovanie_WPF
                     // inak tak musíme upravovať podľa EKF algoritmu odchylku siete
                     else
                     {
-                        EKF(indexNajblisiaRBF,  
-                            vahy[indexNajblisiaRBF], 
-                            RbfJednotky[indexNajblisiaRBF].stred, 
-                            RbfJednotky[indexNajblisiaRBF].sirkaRbfJednotky, 
-                            minVzdialenost, 
+                        EKF(indexNajblizsiaRBF,  
+                            vahy[indexNajblizsiaRBF], 
+                            RbfJednotky[indexNajblizsiaRBF].stred, 
+                            RbfJednotky[indexNajblizsiaRBF].sirkaRbfJednotky, 
+                            vystupNajblizsiaRBF, 
                             vzdialenostOdNajblizsiaRBF, 
                             odchylkaSiete, 
                             vstupVektory[idx]);
@@ -673,10 +666,10 @@ namespace Klastrovanie_WPF
         public void gapUciaciProces()
         {
             // premenne potrebne v kazdom kroku k
-            List<double> vypocitaneVysltvo, odchylkaSiete;          
+            List<double> vypocitanyVystup, odchylkaSiete;          
             double vzdialenostOdNajblizsiaRBF;      
-            double minVzdialenost;                  
-            int indexNajblisiaRBF;                  
+            double vystupNajblizsiaRBF;                  
+            int indexNajblizsiaRBF;                  
 
             // premenné pre výber trénovacích párov
             List<List<double>> vstupVektory = new List<List<double>>();     // zoznam vektorov ktore sa budu postupne prichadzat
@@ -709,11 +702,11 @@ namespace Klastrovanie_WPF
                 {
                     pocetKrokov ++;
                     int idx = nahodneCislo.Next(vstupVektory.Count);
-                    vypocitaneVysltvo =         spocitajVystupSiete(vstupVektory[idx], 
-                                                out indexNajblisiaRBF, 
+                    vypocitanyVystup =          spocitajVystupSiete(vstupVektory[idx], 
+                                                out indexNajblizsiaRBF, 
                                                 out vzdialenostOdNajblizsiaRBF,
-                                                out minVzdialenost);
-                    odchylkaSiete =             spocitajOdchylkuSiete(vypocitaneVysltvo, vystupHodnoty[idx]);
+                                                out vystupNajblizsiaRBF);
+                    odchylkaSiete =             spocitajOdchylkuSiete(vypocitanyVystup, vystupHodnoty[idx]);
                     double normaOdchylky =      euklidovaNorma(odchylkaSiete);
                     // výpočet hodnoty minVzdialenostRbf (Gaussian width κ)
                     double minVzdialenostRbfJ = Math.Max((vstupneHodnoty.GAPMaxVzdialenost * Math.Pow(vstupneHodnoty.GAPZoslabKonstanta, pocetKrokov)), vstupneHodnoty.GAPMinVzdialenost);
@@ -727,24 +720,24 @@ namespace Klastrovanie_WPF
                     // inak tak musíme upravovať podľa EKF algoritmu odchylku siete
                     else
                     {
-                        EKF(indexNajblisiaRBF, 
-                            vahy[indexNajblisiaRBF], 
-                            RbfJednotky[indexNajblisiaRBF].stred, 
-                            RbfJednotky[indexNajblisiaRBF].sirkaRbfJednotky, 
-                            minVzdialenost, 
+                        EKF(indexNajblizsiaRBF, 
+                            vahy[indexNajblizsiaRBF], 
+                            RbfJednotky[indexNajblizsiaRBF].stred, 
+                            RbfJednotky[indexNajblizsiaRBF].sirkaRbfJednotky, 
+                            vystupNajblizsiaRBF, 
                             vzdialenostOdNajblizsiaRBF, 
                             odchylkaSiete, 
                             vstupVektory[idx]);
                         // spočítanie významnosti RBF jednotky (significance of particular RBF unit)
-                        List<double> tvorenieRBFJednotiek = new List<double>();
-                        double usporadanieRBFJednotky = Math.Pow(1.8 * RbfJednotky[indexNajblisiaRBF].sirkaRbfJednotky, dimVstup);
-                        for (int j = 0; j < vahy[indexNajblisiaRBF].Count; j++)
-                            tvorenieRBFJednotiek.Add(vahy[indexNajblisiaRBF][j] * usporadanieRBFJednotky);
+                        List<double> vyznamnostVahy = new List<double>();
+                        double vyznamnostRBFJednotky = Math.Pow(1.8 * RbfJednotky[indexNajblizsiaRBF].sirkaRbfJednotky, dimVstup);
+                        for (int j = 0; j < vahy[indexNajblizsiaRBF].Count; j++)
+                            vyznamnostVahy.Add(vahy[indexNajblizsiaRBF][j] * vyznamnostRBFJednotky);
                         
-                        usporadanieRBFJednotky = euklidovaNorma(tvorenieRBFJednotiek);
+                        vyznamnostRBFJednotky = euklidovaNorma(vyznamnostVahy);
 
-                        if (usporadanieRBFJednotky < vstupneHodnoty.GAPPresnostSiete && RbfJednotky.Count > 1)
-                            odstranRBFJednotku(indexNajblisiaRBF);
+                        if (vyznamnostRBFJednotky < vstupneHodnoty.GAPPresnostSiete && RbfJednotky.Count > 1)
+                            odstranRBFJednotku(indexNajblizsiaRBF);
 
                         vstupVektory.RemoveAt(idx);
                         vystupHodnoty.RemoveAt(idx);
@@ -800,11 +793,11 @@ namespace Klastrovanie_WPF
         /// <summary>
         /// metóda vytvor vstup pre EKF do algoritmu
         /// </summary>
-        /// <param name="indexNr">indexNajblisiaRBF</param>
-        /// <param name="vahaNr">vahy[indexNajblisiaRBF]</param>
-        /// <param name="stredNr">RbfJednotky[indexNajblisiaRBF].stred</param>
-        /// <param name="sirkaNr">RbfJednotky[indexNajblisiaRBF].sirkaRbfJednotky</param>
-        /// <param name="vystupNr">minVzdialenost</param>
+        /// <param name="indexNr">indexNajblizsiaRBF</param>
+        /// <param name="vahaNr">vahy[indexNajblizsiaRBF]</param>
+        /// <param name="stredNr">RbfJednotky[indexNajblizsiaRBF].stred</param>
+        /// <param name="sirkaNr">RbfJednotky[indexNajblizsiaRBF].sirkaRbfJednotky</param>
+        /// <param name="vystupNr">vystupNajblizsiaRBF</param>
         /// <param name="vzdialenostOdNr">vzdialenostOdNajblizsiaRBF</param>
         /// <param name="odchylkaSiete">aktuálna odchylka</param>
         /// <param name="vstupnyVzor">vstupný vzor</param>
@@ -918,15 +911,12 @@ namespace Klastrovanie_WPF
         /// <param name="B"></param>
         void aktualizujKovariancnuMaticuP(ref List<List<double>> K, ref List<List<double>> B) 
         {
-            List<List<double>> internaMatica = new List<List<double>>();
-            List<List<double>> firstIdentity = new List<List<double>>();
-
-            internaMatica = sucinMatic(K, transponujMaticu(ref B));
-            firstIdentity = vytvorDiagonalnuMaticu(ref z, 1);
-            internaMatica = rozdielMatic(ref firstIdentity, ref internaMatica);
+            List<List<double>> internaMatica = sucinMatic(K, transponujMaticu(ref B));
+            List<List<double>> diagonalnaMatica = vytvorDiagonalnuMaticu(ref z, 1);
+            internaMatica = rozdielMatic(ref diagonalnaMatica, ref internaMatica);
             internaMatica = sucinMatic(internaMatica, P);
-            firstIdentity = vytvorDiagonalnuMaticu(ref z, q);
-            internaMatica = sucetMatic(ref internaMatica, ref firstIdentity);
+            diagonalnaMatica = vytvorDiagonalnuMaticu(ref z, q);
+            internaMatica = sucetMatic(ref internaMatica, ref diagonalnaMatica);
 
             P = internaMatica;
         }
@@ -998,7 +988,7 @@ namespace Klastrovanie_WPF
                 vektor = new List<double>();
                 for (int j = 0; j < rozmer; j++)
                     if (i == j)
-                        vektor.Add(1 * nasobok);
+                        vektor.Add(nasobok);
                     else
                         vektor.Add(0);
                 diagMatica.Add(vektor);
@@ -1010,16 +1000,16 @@ namespace Klastrovanie_WPF
         {
             List<List<double>> sucin = new List<List<double>>();
             List<double> riadok;
-            double mnozina = 0;
+            double sucet = 0;
             for (int i = 0; i < A.Count; i++)
             {
                 riadok = new List<double>();
                 for (int j = 0; j < B[0].Count; j++)
                 {
-                    mnozina = 0;
+                    sucet = 0;
                     for(int k = 0; k < A[0].Count; k++)
-                        mnozina += A[i][k] * B[k][j];
-                    riadok.Add(mnozina);
+                        sucet += A[i][k] * B[k][j];
+                    riadok.Add(sucet);
                 }
                 sucin.Add(riadok);
             }
@@ -1030,14 +1020,14 @@ namespace Klastrovanie_WPF
         {
             List<List<double>> sucin = new List<List<double>>();
             List<double> riadok;
-            double mnozina = 0;
+            double sucet = 0;
             for (int i = 0; i < A.Count; i++)
             {
                 riadok = new List<double>();
                 for (int j = 0; j < B.Count; j++)
                 {
-                    mnozina = A[i] * B[j] * nasobok;
-                    riadok.Add(mnozina);
+                    sucet = A[i] * B[j] * nasobok;
+                    riadok.Add(sucet);
                 }
                 sucin.Add(riadok);
             }
@@ -1047,13 +1037,13 @@ namespace Klastrovanie_WPF
         List<double> sucinMatic(ref List<List<double>> An_rozmer, ref List<double> B1_rozmer)
         {
             List<double> sucin = new List<double>();
-            double mnozina;
+            double sucet;
             for (int i = 0; i < An_rozmer.Count; i++)
             {
-                mnozina = 0;
+                sucet = 0;
                 for (int k = 0; k < B1_rozmer.Count; k++)
-                    mnozina += An_rozmer[i][k] * B1_rozmer[k];
-                sucin.Add(mnozina);
+                    sucet += An_rozmer[i][k] * B1_rozmer[k];
+                sucin.Add(sucet);
             }
             return sucin;
         }
