@@ -33,14 +33,11 @@ namespace Klastrovanie_WPF
             this.pocetKlastrov = pocKlastrov;
 
             if (vstupTrans.Count < pocetKlastrov) pocetKlastrov = vstupTrans.Count;
-            U = new double[vstupTrans.Count, pocetKlastrov];
             U = generujMaticuU(vstupTrans.Count, pocetKlastrov);
 
-            List<List<double>> new_centroidy = new List<List<double>>();
-            new_centroidy = urcCentoridy(vstupTrans, U);
+            List<List<double>> new_centroidy = urcCentroidy(vstupTrans, U);
 
-            double[,] new_U = new double[vstupTrans.Count, pocetKlastrov];
-            new_U = aktualizujClenskuMaticu(vstupTrans, new_centroidy);
+            double[,] new_U = aktualizujClenskuMaticu(vstupTrans, new_centroidy);
 
             double max_zmena = maxRozdielClenskeMatice(U, new_U);
 
@@ -48,7 +45,7 @@ namespace Klastrovanie_WPF
             {
                 U = new_U;
 
-                new_centroidy = urcCentoridy(vstupTrans, U);
+                new_centroidy = urcCentroidy(vstupTrans, U);
 
                 new_U = aktualizujClenskuMaticu(vstupTrans, new_centroidy);
 
@@ -113,7 +110,7 @@ namespace Klastrovanie_WPF
             return U;
         }
 
-        private List<List<double>> urcCentoridy(List<List<double>> vstup, double[,] U)
+        private List<List<double>> urcCentroidy(List<List<double>> vstup, double[,] U)
         {
             centroidy = new List<List<double>>();
             for (int i = 0; i < pocetKlastrov; i++)
@@ -261,8 +258,7 @@ namespace Klastrovanie_WPF
             }
 
             s /= vstup.Count;
-            double Wb = 0;
-            Wb = 1 - (pocetKlastrov - pocetKlastrov * s) / (pocetKlastrov - 1);
+            double Wb = 1 - (pocetKlastrov - pocetKlastrov * s) / (pocetKlastrov - 1);
             return Wb;
         }
 
@@ -296,7 +292,6 @@ namespace Klastrovanie_WPF
         public void pouziFCMModel(bool zobrazVysledok)
         {
             pocetKlastrov = vstupneHodnoty.FCMModel.Count;
-            U = new double[vstupTrans.Count, pocetKlastrov];
             U = aktualizujClenskuMaticu(vstupneHodnoty.vstupDataTransform, vstupneHodnoty.FCMModel);
             klastre = rozdelVektoryDoKlastrov(U);
             centroidy = vstupneHodnoty.FCMModel;

@@ -52,9 +52,9 @@ namespace Klastrovanie_WPF
             {
                 if (dim == 2)
                 {
-                    VysledokForm displayedWinodow = new VysledokForm();
-                    displayedWinodow.Title = "K_Means";
-                    zobrazGraf(displayedWinodow, 0);
+                    VysledokForm vysledokForm = new VysledokForm();
+                    vysledokForm.Title = "K_Means";
+                    zobrazGraf(vysledokForm, 0);
                 }
                 if (vstupneHodnoty.TextVypisVysledkovCheckbox)
                 {
@@ -253,9 +253,9 @@ namespace Klastrovanie_WPF
             {
                 if (dim == 2)
                 {
-                    VysledokForm displayedWinodow = new VysledokForm();
-                    displayedWinodow.Title = "K_Means";
-                    zobrazGraf(displayedWinodow, 0);
+                    VysledokForm vysledokForm = new VysledokForm();
+                    vysledokForm.Title = "K_Means";
+                    zobrazGraf(vysledokForm, 0);
                 }
                 if (vstupneHodnoty.TextVypisVysledkovCheckbox)
                 {

@@ -2,12 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System;
 using Microsoft.Research.DynamicDataDisplay;
-using System.Windows.Markup;
 using Microsoft.Research.DynamicDataDisplay.Charts;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Research.DynamicDataDisplay.DataSources;
-using System.Runtime.CompilerServices;
 
 namespace Klastrovanie_WPF
 {
@@ -54,8 +52,7 @@ namespace Klastrovanie_WPF
             //na začiatku máme 2 neuróny, ktoré medzi sebou nie sú spojené
             for (int i = 0; i < pocetNeuronov; i++)
             {
-                List<int> exPom = new List<int>();
-                hrany.Add(exPom);
+                hrany.Add(new List<int>());
                 for (int j = 0; j < pocetNeuronov; j++)
                     hrany[ i ].Add( -1 );//neuroni nie su spojene, -1 reprezentuje nezspojny neuron
 
@@ -269,7 +266,7 @@ namespace Klastrovanie_WPF
                 {
                     if (hrany[i][j] > maxVek) //zmaž alebo deaktivuj hranu - prestala byt prakticky potrebna
                     {
-                        hrany[i][j] = Convert.ToInt32(-1);
+                        hrany[i][j] = -1;
                         pocetHran[i]--;
                         hrany[j][i] = -1;
                         pocetHran[j]--;
@@ -295,8 +292,7 @@ namespace Klastrovanie_WPF
 
         private void pridajNeuron()
         {
-            int neuron1 = 0;
-            int neuron2 = 0;
+            int neuron1, neuron2;
 
             najdiNeuronyKamVkladat(out neuron1, out neuron2);
             vlozNeuron(neuron1, neuron2);
@@ -310,22 +306,20 @@ namespace Klastrovanie_WPF
         /// </summary>
         private void najdiNeuronyKamVkladat(out int q, out int f)
         {
-            double k2 = error.Max(); //najvacsi
-            int q1 = 0;
-            while (k2 != error[q1]) //find the index of this error
-                q1++;
+            double maxChyba = error.Max(); //najvacsi
+            q = 0;
+            while (maxChyba != error[q]) //find the index of this error
+                q++;
 
-            double q3 = double.MinValue;
-            int f1 = 0;
+            double maxChybaSuseda = double.MinValue;
+            f = 0;
             for (int i = 0; i < pocetNeuronov; i++)
-                if (hrany[q1][i] != -1) //if they are indeed attached
-                    if (error[i] > q3)
+                if (hrany[q][i] != -1) //if they are indeed attached
+                    if (error[i] > maxChybaSuseda)
                     {
-                        q3 = error[i];
-                        f1 = i;
+                        maxChybaSuseda = error[i];
+                        f = i;
                     }
-            q = q1;
-            f = f1;
 
         }
 
@@ -343,22 +337,22 @@ namespace Klastrovanie_WPF
 
             //vloženie hrán novovytvorenému neurónu, z jedného neurónu spojí svoju hranu do novovytvoreného, 
             //tak isto spojí ich okolí do daného novovytvoreného..
-            List<int> hran1 = new List<int>();
+            List<int> hranyNoveho = new List<int>();
             for (int i = 0; i < pocetNeuronov; i++)
                 if (i == q || i == f)
                 {
                     hrany[i].Add(0); //a spojí ich s novovytvoreným neurónom
                     pocetHran[i]++;
-                    hran1.Add(0);
+                    hranyNoveho.Add(0);
                 }
                 else
                 {
                     hrany[i].Add(-1); //-1 - neaktivna hrana
-                    hran1.Add(-1);
+                    hranyNoveho.Add(-1);
                 }
 
-            hran1.Add(-1); //novy neuron nie je spojeny sam so sebou
-            hrany.Add(hran1);
+            hranyNoveho.Add(-1); //novy neuron nie je spojeny sam so sebou
+            hrany.Add(hranyNoveho);
 
             pocetHran.Add(2);
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MessageBox = System.Windows.MessageBox;
 
 namespace Klastrovanie_WPF
 {
@@ -45,7 +44,7 @@ namespace Klastrovanie_WPF
 
         public void uciaciProces(bool zobrazVysledok)
         {
-            int aaa = 0;
+            int pocetKrokov = 0;
             while (sirka * vyska < maxPocetNeuronov)
             {
                 List<double> vstupVektor = nahodneVyberVektor();
@@ -54,12 +53,12 @@ namespace Klastrovanie_WPF
                 
                 aktualizujVahy(vitaz, vstupVektor);
 
-                if (aaa == sirka * vyska * lambdaR)
+                if (pocetKrokov == sirka * vyska * lambdaR)
                 {
                     pridajNoveNeurony();
                 }
                 
-                aaa++;
+                pocetKrokov++;
             }
 
             int tmax = sirka * vyska * lambdaD;
@@ -93,7 +92,7 @@ namespace Klastrovanie_WPF
                     VysledokText forma = new VysledokText();
                     forma.Title = "Kohonenová mapa s rastúcou mriežkou - textový výpis";
 
-                    List<minMax> minMaxVykresli = new List<minMax>();
+                    List<minMax> minMaxVykresli;
                     List<List<double>> vykresli = transformujData(vahy, out minMaxVykresli);
 
                     Kmeans Kmn = new Kmeans(vahy, vykresli, minMaxVykresli);
@@ -326,7 +325,7 @@ namespace Klastrovanie_WPF
                     VysledokText forma = new VysledokText();
                     forma.Title = "Kohonenová mapa s rastúcou mriežkou - textový výpis";
 
-                    List<minMax> minMaxVykresli = new List<minMax>();
+                    List<minMax> minMaxVykresli;
                     List<List<double>> vykresli = transformujData(vahy, out minMaxVykresli);
 
                     Kmeans Kmn = new Kmeans(vahy, vykresli, minMaxVykresli);

@@ -29,7 +29,7 @@ namespace Klastrovanie_WPF
             //1000 iteracii priblizne usporiada neurony do zakladneho tvaru hlavnmych komponentov
             for (int pocetKrokov = 0; pocetKrokov < 1000; pocetKrokov++)
             {
-                parUc = 0.5 * (1.0 - (double)pocetKrokov / 1050.0);      //fcia 1.0-(double)pocetKrokov/1050.0 zabezpecuje lineárny klesajúci priebeh parametra
+                parUc = 0.5 * (1.0 - pocetKrokov / 1050.0);      //fcia 1.0-pocetKrokov/1050.0 zabezpecuje lineárny klesajúci priebeh parametra
 
                 for (int i = 0; i < vstup.Count; i++)
                 {
@@ -47,7 +47,7 @@ namespace Klastrovanie_WPF
             //co ostava z iteracii je pouzite na hlavne ucenie SOM siete
             for (int pocetKrokov = 1; pocetKrokov < pocetIteracii; pocetKrokov++)
             {
-                parUc = 0.02 * (1.0 - (double)pocetKrokov / (double)pocetIteracii);      //fcia zabezpecuje lineárne klesajúci priebeh parametra
+                parUc = 0.02 * (1.0 - (double)pocetKrokov / pocetIteracii);      //fcia zabezpecuje lineárne klesajúci priebeh parametra
 
                 for (int i = 0; i < vstup.Count; i++)
                 {
@@ -78,7 +78,7 @@ namespace Klastrovanie_WPF
 
                     //spravim kmeans na kohonena a potom priradim vektory kmeans
                     //v dalsom kroku priradim vektory kohonenovi podla toho k ktorej kmeans grupe patria
-                    List<minMax> transformacneHodnoty = new List<minMax>();
+                    List<minMax> transformacneHodnoty;
                     List<List<double>> vstupVektorTrans = transformujData(vahy, out transformacneHodnoty);
 
                     Kmeans kmeansKohonen = new Kmeans(vahy, vstupVektorTrans, transformacneHodnoty);
@@ -145,7 +145,7 @@ namespace Klastrovanie_WPF
 
                         if (vzdNeuronov <= polomer)
                         {
-                            gauss = Math.Exp(-1 * (Math.Pow(vzdNeuronov, 2) / (2 * Math.Pow((double)polomer / 2d, 2))));
+                            gauss = Math.Exp(-1 * (Math.Pow(vzdNeuronov, 2) / (2 * Math.Pow(polomer / 2d, 2))));
 
                             for (int k = 0; k < dim; k++)
                                 vahy[i * sirka + j][k] += parUc * gauss * (vstupVektor[k] - vahy[i * sirka + j][k]);
@@ -228,7 +228,7 @@ namespace Klastrovanie_WPF
 
                     //spravim kmeans na kohonena a potom priradim vektory kmeans
                     //v dalsom kroku priradim vektory kohonenovi podla toho k ktorej kmeans grupe patria
-                    List<minMax> transformacneHodnoty = new List<minMax>();
+                    List<minMax> transformacneHodnoty;
                     List<List<double>> vstupVektorTrans = transformujData(vahy, out transformacneHodnoty);
 
                     Kmeans kmeansKohonen = new Kmeans(vahy, vstupVektorTrans, transformacneHodnoty);

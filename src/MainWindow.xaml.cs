@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using Microsoft.Win32;
 using System.IO;
-using System.Windows.Ink;
 
 
 namespace Klastrovanie_WPF

@@ -55,7 +55,7 @@ namespace Klastrovanie_WPF
                 vahy.Add(tmp);
             }
 
-            urcVystupySkrtytejVrstvy();
+            urcVystupySkrytejVrstvy();
             adaptaciaVah();
 
             ulozRBFModel(ref RbfJednotky, ref vahy);
@@ -144,7 +144,7 @@ namespace Klastrovanie_WPF
         /// <summary>
         /// Funkcia urci vystupy skrytej vrstvy
         /// </summary>
-        private void urcVystupySkrtytejVrstvy()
+        private void urcVystupySkrytejVrstvy()
         {
             vystupySkrytaVrstva = new List<List<double>>();
             for (int i = 0; i < vstupTrans.Count; i++)
@@ -191,14 +191,13 @@ namespace Klastrovanie_WPF
         private void adaptaciaVah()
         {
             List<double> vysledok;
-            List<List<double>> tmpVahy = new List<List<double>>();
-            List<List<double>> poslVahy = new List<List<double>>();
+            List<List<double>> tmpVahy;
             List<List<double>> kopiaSkrytaVrt = new List<List<double>>();
             List<List<double>> kopiaVystupPoz = new List<List<double>>();
 
             Random rn = new Random();
 
-            poslVahy = kopiaVah(vahy);
+            List<List<double>> poslVahy = kopiaVah(vahy);
 
             for (int skusanie = 0; skusanie < vstupneHodnoty.RBFPocetIteraciiSpatneSireni; skusanie++)
             {
@@ -208,19 +207,19 @@ namespace Klastrovanie_WPF
                     kopiaVystupPoz.Add(vystupPozadovanyTrans[i]);
                 }
 
-                parUc = vstupneHodnoty.RBFParUcenia * (1 - ((double)skusanie / (double)vstupneHodnoty.RBFPocetIteraciiSpatneSireni));
+                parUc = vstupneHodnoty.RBFParUcenia * (1 - ((double)skusanie / vstupneHodnoty.RBFPocetIteraciiSpatneSireni));
                 while (kopiaSkrytaVrt.Count != 0)
                 {
                     int n = rn.Next(kopiaSkrytaVrt.Count);
                     vysledok = new List<double>();
                     for (int i = 0; i < dimVystup; i++)
                     {
-                        double mpc = 0.0;
+                        double sucet = 0.0;
                         for (int j = 0; j < RbfJednotky.Count; j++)
                         {
-                            mpc += vahy[j][i] * kopiaSkrytaVrt[n][j];
+                            sucet += vahy[j][i] * kopiaSkrytaVrt[n][j];
                         }
-                        vysledok.Add(mpc);
+                        vysledok.Add(sucet);
                     }
 
 
@@ -388,7 +387,6 @@ namespace Klastrovanie_WPF
         {
             vysledkySiete = new List<List<double>>();
             List<double> vysledok, vysledokDecode;
-            double gf;
 
             for (int i = 0; i < vstupneVektory.Count; i++)
             {
@@ -402,12 +400,12 @@ namespace Klastrovanie_WPF
 
                 for (int j = 0; j < dimVystup; j++)
                 {
-                    double somGF = 0.0;
+                    double sucet = 0.0;
                     for (int k = 0; k < RbfJednotky.Count; k++)
                     {
-                        somGF += vahy[k][j] * vysledok[k];
+                        sucet += vahy[k][j] * vysledok[k];
                     }
-                    vysledokDecode.Add(somGF);
+                    vysledokDecode.Add(sucet);
                 }
 
                 vysledkySiete.Add(vysledokDecode);

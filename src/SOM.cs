@@ -58,8 +58,7 @@ namespace Klastrovanie_WPF
             }
             Random rn = new Random();
             int n = rn.Next(kopiaVstup.Count);
-            List<double> vektor = new List<double>();
-            vektor = kopiaVstup[n];
+            List<double> vektor = kopiaVstup[n];
             kopiaVstup.RemoveAt(n);
             return vektor;
         }
@@ -147,7 +146,7 @@ namespace Klastrovanie_WPF
         /// </summary>
         private bool neuronNaZakazany(int indexVitazNeuron)
         {
-            double priemPocetVyhier = (double)pocetVsetkychVitazstiev / (double)(sirka * vyska);
+            double priemPocetVyhier = (double)pocetVsetkychVitazstiev / (sirka * vyska);
             if (priemPocetVyhier < 5)
                 priemPocetVyhier = 5;
             if (pocetVitazstievNeuronov[indexVitazNeuron] > 1.5 * priemPocetVyhier)
@@ -180,14 +179,14 @@ namespace Klastrovanie_WPF
             if (x.Count != y.Count)
                 return -1;
 
-            double gf = 0.0;
+            double sucet = 0.0;
 
             for (int i = 0; i < x.Count; i++)
             {
-                gf += (x[i] - y[i]) * (x[i] - y[i]);
+                sucet += (x[i] - y[i]) * (x[i] - y[i]);
             }
 
-            return gf;
+            return sucet;
         }
 
 
