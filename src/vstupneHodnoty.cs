@@ -122,7 +122,7 @@ namespace Klastrovanie_WPF
         public static double RANEKFPrekryvanieRBFJednotiek = 0.1;
         public static bool RANEKFNacitanyModel = false;
 
-        //FRAN-EKF
+        //EMRAN
         public static int EMRANPocetCyklov = 1;
         public static double EMRANPresnostSiete = 0.001;
         public static double EMRANMinVzdialenost = 0.05;
