@@ -28,91 +28,91 @@ namespace Klastrovanie_WPF
 
         private void presnostSieteTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            double i;
-            if (Double.TryParse(presnostSieteTextBox.Text, out i))
-                vstupneHodnoty.RANEKFPresnostSiete = i;
+            double hodnota;
+            if (Double.TryParse(presnostSieteTextBox.Text, out hodnota))
+                vstupneHodnoty.RANEKFPresnostSiete = hodnota;
 
-            if ((i < 0.00001) || (i > 0.1))
+            if ((hodnota < 0.00001) || (hodnota > 0.1))
                 vstupneHodnoty.RANEKFPresnostSiete = 0.001;
         }
 
         private void minVzdialensotTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            double i;
-            if (Double.TryParse(minVzdialensotTextBox.Text, out i))
-                vstupneHodnoty.RANEKFMinVzdialenost = i;
+            double hodnota;
+            if (Double.TryParse(minVzdialensotTextBox.Text, out hodnota))
+                vstupneHodnoty.RANEKFMinVzdialenost = hodnota;
 
-            if ((i <= 0) || (i > 1))
+            if ((hodnota <= 0) || (hodnota > 1))
                 vstupneHodnoty.RANEKFMinVzdialenost = 0.01;
         }
 
         private void maxVzdialenostTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            double i;
-            if (Double.TryParse(maxVzdialenostTextBox.Text, out i))
-                vstupneHodnoty.RANEKFMaxVzdialenost = i;
+            double hodnota;
+            if (Double.TryParse(maxVzdialenostTextBox.Text, out hodnota))
+                vstupneHodnoty.RANEKFMaxVzdialenost = hodnota;
 
-            if (i <= 0)
+            if (hodnota <= 0)
                 vstupneHodnoty.RANEKFMaxVzdialenost = 1.15;
         }
 
         private void zoslabujucaKonstTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            double i;
-            if (Double.TryParse(zoslabujucaKonstTextBox.Text, out i))
-                vstupneHodnoty.RANEKFZoslabKonstanta = i;
+            double hodnota;
+            if (Double.TryParse(zoslabujucaKonstTextBox.Text, out hodnota))
+                vstupneHodnoty.RANEKFZoslabKonstanta = hodnota;
 
-            if ((i < 0.1) || (i >= 1))
+            if ((hodnota < 0.1) || (hodnota >= 1))
                 vstupneHodnoty.RANEKFZoslabKonstanta = 0.999;
         }
 
         private void prekrytieRBFJednotiekTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            double i;
-            if (Double.TryParse(prekrytieRBFJednotiekTextBox.Text, out i))
-                vstupneHodnoty.RANEKFPrekryvanieRBFJednotiek = i;
+            double hodnota;
+            if (Double.TryParse(prekrytieRBFJednotiekTextBox.Text, out hodnota))
+                vstupneHodnoty.RANEKFPrekryvanieRBFJednotiek = hodnota;
 
-            if ((i < 0.01) || (i > 0.9))
+            if ((hodnota < 0.01) || (hodnota > 0.9))
                 vstupneHodnoty.RANEKFPrekryvanieRBFJednotiek = 0.5;
         }
 
         private void pocetIteraciiTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            int i;
-            if (Int32.TryParse(pocetIteraciiTextBox.Text, out i))
-                vstupneHodnoty.RANEKFPocetCyklov = i;
+            int hodnota;
+            if (Int32.TryParse(pocetIteraciiTextBox.Text, out hodnota))
+                vstupneHodnoty.RANEKFPocetCyklov = hodnota;
 
-            if (i < 1)
+            if (hodnota < 1)
                 vstupneHodnoty.RANEKFPocetCyklov = 1;
         }
 
         private void SumTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            double i;
-            if (Double.TryParse(SumTextBox.Text, out i))
-                vstupneHodnoty.EKFSumInitHodnota = i;
+            double hodnota;
+            if (Double.TryParse(SumTextBox.Text, out hodnota))
+                vstupneHodnoty.EKFSumInitHodnota = hodnota;
 
-            if ((i < 0.1) || (i > 1))
+            if ((hodnota < 0.1) || (hodnota > 1))
                 vstupneHodnoty.EKFSumInitHodnota = 0.5;
         }
 
         private void KovarianceTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            double i;
-            if (Double.TryParse(KovarianceTextBox.Text, out i))
-                vstupneHodnoty.EKFKovariancnaInitHodnota = i;
+            double hodnota;
+            if (Double.TryParse(KovarianceTextBox.Text, out hodnota))
+                vstupneHodnoty.EKFKovariancnaInitHodnota = hodnota;
 
-            if ((i < 0.1) || (i > 1))
+            if ((hodnota < 0.1) || (hodnota > 1))
                 vstupneHodnoty.EKFKovariancnaInitHodnota = 0.9;
         }
 
         private void NahodnyKrokTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            double i;
-            if (Double.TryParse(NahodnyKrokTextBox.Text, out i))
-                vstupneHodnoty.EKFNahodnyKrok = i;
+            double hodnota;
+            if (Double.TryParse(NahodnyKrokTextBox.Text, out hodnota))
+                vstupneHodnoty.EKFNahodnyKrok = hodnota;
 
-            if ((i <= 0) || (i > 0.1))
+            if ((hodnota <= 0) || (hodnota > 0.1))
                 vstupneHodnoty.EKFNahodnyKrok = 0.00001;
         }
 

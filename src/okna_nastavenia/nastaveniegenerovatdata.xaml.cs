@@ -121,14 +121,14 @@ namespace Klastrovanie_WPF
 
             Thread.Sleep(1);
             Random rand = new Random();
-            List<double> cg;
+            List<double> stredSkupiny;
 
             for (int i = 0; i < zadanyPocetOblastiNormRozdel; i++)
             {
-                cg = new List<double>();
+                stredSkupiny = new List<double>();
                 for (int d = 0; d < zadanaDimenziaVstupov; d++)
                 {
-                    cg.Add(rand.Next(zadanaMinHodnotaVstupov, zadanaMaxHodnotaVstupov) + rand.NextDouble());
+                    stredSkupiny.Add(rand.Next(zadanaMinHodnotaVstupov, zadanaMaxHodnotaVstupov) + rand.NextDouble());
                 }
 
                 for (int j = 0; j < zadanyPocetVstupNormRozdel; j++)
@@ -137,7 +137,7 @@ namespace Klastrovanie_WPF
                     for (int d = 0; d < zadanaDimenziaVstupov; )
                     {
                         double val = rand.Next(zadanaMinHodnotaVstupov, zadanaMaxHodnotaVstupov) + rand.NextDouble();
-                        double pst = Math.Exp((-1 * Math.Pow((val - cg[d]), 2)) / (2 * Math.Pow(zadanyRozptylNormRozdel, 2)));
+                        double pst = Math.Exp((-1 * Math.Pow((val - stredSkupiny[d]), 2)) / (2 * Math.Pow(zadanyRozptylNormRozdel, 2)));
                         double pom = rand.NextDouble();
                         if (pst >= pom)
                         {
@@ -178,26 +178,26 @@ namespace Klastrovanie_WPF
 
             Thread.Sleep(1);
             Random rand = new Random();
-            List<double> cg;
+            List<double> stredSkupiny;
 
             for (int i = 0; i < zadanyPocetOblastiRovnomRozdel; i++)
             {
-                cg = new List<double>();
+                stredSkupiny = new List<double>();
                 for (int d = 0; d < zadanaDimenziaVstupov; d++)
                 {
-                    cg.Add(rand.Next(zadanaMinHodnotaVstupov, zadanaMaxHodnotaVstupov) + rand.NextDouble());
+                    stredSkupiny.Add(rand.Next(zadanaMinHodnotaVstupov, zadanaMaxHodnotaVstupov) + rand.NextDouble());
                 }
 
                 double plus, minus;
-                double poz = ((zadanaMaxHodnotaVstupov - zadanaMinHodnotaVstupov) / 100.0) * (zadanyRozptylRovnomRozdel / 2.0);
+                double polomer = ((zadanaMaxHodnotaVstupov - zadanaMinHodnotaVstupov) / 100.0) * (zadanyRozptylRovnomRozdel / 2.0);
                 int j = 0;
                 for (; j < zadanyPocetVstupRovnomRozdel; j++)
                 {
                     vektor = new List<double>();
                     for (int d = 0; d < zadanaDimenziaVstupov; d++)
                     {
-                        minus = cg[d] - poz;
-                        plus = cg[d] + poz;
+                        minus = stredSkupiny[d] - polomer;
+                        plus = stredSkupiny[d] + polomer;
                         if (minus < zadanaMinHodnotaVstupov)
                             minus = zadanaMinHodnotaVstupov;
                         if (plus > zadanaMaxHodnotaVstupov)
@@ -206,7 +206,7 @@ namespace Klastrovanie_WPF
                         vektor.Add(rand.Next((int)minus, (int)plus) + rand.NextDouble());
                     }
 
-                    if (vzdialenostVektorov2D(cg, vektor) > poz)
+                    if (vzdialenostVektorov2D(stredSkupiny, vektor) > polomer)
                         j--;
                     else
                     {
