@@ -496,8 +496,8 @@ namespace Klastrovanie_WPF
                     double angle = 0;
                     if (errors.Count != 0)
                     {
-                        double quotient2 = 1 / (errors[errors.Count - 1].error - returnkMeansError);
-                        angle = Math.Atan(quotient2) * 180 / Math.PI; //from rad to degree
+                        double quotient = 1 / (errors[errors.Count - 1].error - returnkMeansError);
+                        angle = Math.Atan(quotient) * 180 / Math.PI; //from rad to degree
 
                         double newAngle = errors[errors.Count - 1].uhol + 90 - angle + 90;
                         errors[errors.Count - 1] = new errorKMeans(errors[errors.Count - 1].error, errors[errors.Count - 1].pocetKlastrov, newAngle);
