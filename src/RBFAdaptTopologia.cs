@@ -298,9 +298,9 @@ namespace Klastrovanie_WPF
         /// <returns>hodnotu z RBF jednotky</returns>
         double spocitajRbfFunkciu(List<double> vektor, ref int index)
         {
-            double vzdialenost = vzdialenostVektorov(vektor, RbfJednotky[index].stred) / Math.Pow(RbfJednotky[index].sirkaRbfJednotky, 2);
+            double vzdialenost;
 
-            return Math.Exp(-1 * vzdialenost);
+            return spocitajRbfFunkciu(vektor, ref index, out vzdialenost);
         }
 
         /// <summary>
