@@ -83,6 +83,7 @@ namespace Klastrovanie_WPF
                 {
                     pridajNeuron();
                 }
+                aktualizujLokalneChyby();
             }
 
             this.ulozNeurPlynModel(ref vahy);
@@ -297,7 +298,6 @@ namespace Klastrovanie_WPF
             najdiNeuronyKamVkladat(out neuron1, out neuron2);
             vlozNeuron(neuron1, neuron2);
             pocetNeuronov++;
-            aktualizujLokalneChyby();
 
         }
 
