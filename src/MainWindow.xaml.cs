@@ -341,7 +341,7 @@ namespace Klastrovanie_WPF
                 for (int j = 0; j < dim; j++)
                 {
                     if (minMaxHodnoty[j].min == minMaxHodnoty[j].max) // min sa rovna max (min = data[i][j] = max) -- delenie by bolo nedefinovane
-                        vektor_new.Add(data[i][j] = minMaxHodnoty[j].min);
+                        vektor_new.Add(1);
                     else
                         vektor_new.Add((data[i][j] - minMaxHodnoty[j].min) / (minMaxHodnoty[j].max - minMaxHodnoty[j].min));
                 }

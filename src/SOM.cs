@@ -221,7 +221,7 @@ namespace Klastrovanie_WPF
                 for (int j = 0; j < dimenzia; j++)
                 {
                     if (minMaxHodnoty[j].min == minMaxHodnoty[j].max)
-                        transVektor.Add(data[i][j] = minMaxHodnoty[j].min);
+                        transVektor.Add(1);
                     else
                         transVektor.Add((data[i][j] - minMaxHodnoty[j].min) / (minMaxHodnoty[j].max - minMaxHodnoty[j].min));
                 }

@@ -33,6 +33,11 @@ namespace Klastrovanie_WPF.Tests
             Assert.Equal(new List<double> { 0.5, 1 }, trans[1]);
             Assert.Equal(new List<double> { 1, 0.5 }, trans[2]);
             Assert.Equal(new[] { new minMax(2, 6), new minMax(10, 30) }, minMaxHodnoty);
+
+            // stlpec s jednou hodnotou dostane 1, z ktorej retransformacia (hodnota * max) vrati povodnu hodnotu
+            trans = som.transformujData(new List<List<double>> { new List<double> { 2, 7 }, new List<double> { 4, 7 } }, out minMaxHodnoty);
+            Assert.Equal(new List<double> { 0, 1 }, trans[0]);
+            Assert.Equal(new List<double> { 1, 1 }, trans[1]);
         }
     }
 }
