@@ -16,6 +16,7 @@ namespace Klastrovanie_WPF
         private List<int> pocetVitazstievNeuronov;
         private List<int> zakazNeuronov;
         private int pocetVsetkychVitazstiev;
+        private Random rn = new Random(); // jeden generator pre cely proces ucenia
 
         public SOM(List<List<double>> vst, int sir, int vys)
         {
@@ -56,7 +57,6 @@ namespace Klastrovanie_WPF
                 for (int i = 0; i < vstup.Count; i++)
                     kopiaVstup.Add(vstup[i]);
             }
-            Random rn = new Random();
             int n = rn.Next(kopiaVstup.Count);
             List<double> vektor = kopiaVstup[n];
             kopiaVstup.RemoveAt(n);
