@@ -622,6 +622,7 @@ namespace Klastrovanie_WPF
                         odstranRBFJednotku(i);
                         // vymazanie poľa záznamov pre túto jednotku
                         RBFJednotkyPotreba.RemoveAt(i);
+                        i--;
                     }
                 }
             }

@@ -70,6 +70,26 @@ namespace Klastrovanie_WPF.Tests
             overModel(vstupneHodnoty.GAPModelRBFJednotky, vstupneHodnoty.GAPModelVahy);
         }
 
+        // EMRAN: jednotky, ktorych cele okno potreby je 0, sa vymazu vsetky, aj dve za sebou
+        [Fact]
+        public void EMRAN_vymaze_kazdu_nepotrebnu_RBF_jednotku()
+        {
+            RBFAdaptTopologia siet = vytvorSiet();
+            BindingFlags priznaky = BindingFlags.NonPublic | BindingFlags.Instance;
+            var potreba = (List<List<int>>)typeof(RBFAdaptTopologia).GetField("RBFJednotkyPotreba", priznaky).GetValue(siet);
+            for (int i = 0; i < 3; i++)
+            {
+                volaj(siet, "vytvorPrvuRbfJednotku", vstupneHodnoty.vstupDataTransform[i]);
+                potreba.Add(Enumerable.Repeat(i == 2 ? 1 : 0, vstupneHodnoty.EMRANPosuvneOknoN).ToList());
+            }
+
+            volaj(siet, "odstranRBFJednotkuDelta");
+            var jednotky = (List<RBFJednotka>)typeof(RBFAdaptTopologia).GetField("RbfJednotky", priznaky).GetValue(siet);
+            Assert.Equal(new[] { vstupneHodnoty.vstupDataTransform[2] }, jednotky.Select(j => j.stred));
+            Assert.Single(siet.vahy);
+            Assert.Single(potreba);
+        }
+
         // sukromna metoda siete s danym poctom parametrov; ref a out hodnoty sa vratia v poli argumenty
         private static object volaj(RBFAdaptTopologia siet, string nazov, params object[] argumenty)
         {
