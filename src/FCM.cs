@@ -51,6 +51,7 @@ namespace Klastrovanie_WPF
 
                 max_zmena = maxRozdielClenskeMatice(U, new_U);
             }
+            U = new_U; // konecna clenska matica pre vratMaxPrvkyStlpcochClenskejMatice
 
             klastre = rozdelVektoryDoKlastrov(new_U);
             double wb = chybovaFunkcia(new_U);
