@@ -596,13 +596,13 @@ namespace Klastrovanie_WPF
         }
 
 
-        private int faktorial(int n)
+        private double faktorial(int n)
         {
             if (n == 0)
                 return 1;
             else
             {
-                int returnValue = n;
+                double returnValue = n;
                 for (int i = n - 1; i > 0; i--)
                 {
                     returnValue *= i;
@@ -611,7 +611,7 @@ namespace Klastrovanie_WPF
             }
         }
 
-        private int kombinacneCislo(int n, int k)
+        private double kombinacneCislo(int n, int k)
         {
             return faktorial(n) / (faktorial(k) * faktorial(n-k));
         }
