@@ -72,22 +72,27 @@ namespace Klastrovanie_WPF
             dimVstup = 0;
             dimPozadovanyVystup = 0;
 
-            //citanie prvej neprazdnej riadky
-            String line = sr.ReadLine();
-            while (line == "")
-                line = sr.ReadLine();
+            try
+            {
+                //citanie prvej neprazdnej riadky
+                String line = sr.ReadLine();
+                while (line == "")
+                    line = sr.ReadLine();
 
-            line = line.TrimEnd();
-            line = line.TrimStart();
+                line = line.TrimEnd();
+                line = line.TrimStart();
 
-            String[] vzor_vystup = line.Split(';');
+                String[] vzor_vystup = line.Split(';');
             
-            if (vzor_vystup.Length == 1)
-                spracujPrvyRiadokVstup(ref vzor_vystup, ref sr);
-            else
-                spracujPrvyRiadokVstupVystup(ref vzor_vystup, ref sr);
-            
-            sr.Close();
+                if (vzor_vystup.Length == 1)
+                    spracujPrvyRiadokVstup(ref vzor_vystup, ref sr);
+                else
+                    spracujPrvyRiadokVstupVystup(ref vzor_vystup, ref sr);
+            }
+            finally
+            {
+                sr.Close();
+            }
             
             // nastavenie v triede VstupneHodnoty
             if (vstup.Count > 0)
@@ -1238,65 +1243,70 @@ namespace Klastrovanie_WPF
         private void nacitajModel(ref String fileName)
         {
             StreamReader sr = new StreamReader(fileName);
-            String line = sr.ReadLine();
-
-            switch (line)
+            try
             {
-                case "KMeans":
-                    {
-                        nacitajKMeansModel(ref sr);
-                        break;
-                    }
+                String line = sr.ReadLine();
 
-                case "FCM":
-                    {
-                        nacitajFCMModel(ref sr);
-                        break;
-                    }
+                switch (line)
+                {
+                    case "KMeans":
+                        {
+                            nacitajKMeansModel(ref sr);
+                            break;
+                        }
 
-                case "KOHONENMAPA":
-                    {
-                        nacitajKohonenMapaModel(ref sr);
-                        break;
-                    }
+                    case "FCM":
+                        {
+                            nacitajFCMModel(ref sr);
+                            break;
+                        }
 
-                case "RASTUCAMRIEZKA":
-                    {
-                        nacitajRastMriezkaModel(ref sr);
-                        break;
-                    }
+                    case "KOHONENMAPA":
+                        {
+                            nacitajKohonenMapaModel(ref sr);
+                            break;
+                        }
 
-                case "NEURONOVEPLYNY":
-                    {
-                        nacitajNeurPlynModel(ref sr);
-                        break;
-                    }
+                    case "RASTUCAMRIEZKA":
+                        {
+                            nacitajRastMriezkaModel(ref sr);
+                            break;
+                        }
 
-                case "RBF":
-                    {
-                        nacitajRBFModel(ref sr);
-                        break;
-                    }
-                case "RANEKF":
-                    {
-                        nacitajRANEKFModel(ref sr);
-                        break;
-                    }
+                    case "NEURONOVEPLYNY":
+                        {
+                            nacitajNeurPlynModel(ref sr);
+                            break;
+                        }
 
-                case "EMRAN":
-                    {
-                        nacitajEMRANModel(ref sr);
-                        break;
-                    }
+                    case "RBF":
+                        {
+                            nacitajRBFModel(ref sr);
+                            break;
+                        }
+                    case "RANEKF":
+                        {
+                            nacitajRANEKFModel(ref sr);
+                            break;
+                        }
 
-                case "GAP":
-                    {
-                        nacitajGAPModel(ref sr);
-                        break;
-                    }
+                    case "EMRAN":
+                        {
+                            nacitajEMRANModel(ref sr);
+                            break;
+                        }
+
+                    case "GAP":
+                        {
+                            nacitajGAPModel(ref sr);
+                            break;
+                        }
+                }
             }
-
-            sr.Close();
+            finally
+            {
+                sr.Close();
+            }
         }
 
         #region nacitanie modelov
