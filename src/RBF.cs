@@ -371,7 +371,7 @@ namespace Klastrovanie_WPF
             {
                 RbfJednotky = vstupneHodnoty.RBFModelRBFJednotky;
                 vahy = vstupneHodnoty.RBFModelVahy;                
-                spracujVektory(vstupneHodnoty.vstupDataTransform);
+                spracujVektory(vstupneHodnoty.vstupDataTransform, zobrazVysledok);
             }
             else
             {
@@ -383,7 +383,7 @@ namespace Klastrovanie_WPF
         /// <summary>
         /// Funkcia spracuje vstupne vektory
         /// </summary>
-        public void spracujVektory(List<List<double>> vstupneVektory)
+        public void spracujVektory(List<List<double>> vstupneVektory, bool zobrazVysledok = true)
         {
             vysledkySiete = new List<List<double>>();
             List<double> vysledok, vysledokDecode;
@@ -414,7 +414,7 @@ namespace Klastrovanie_WPF
             //Spracovanie výsledkov
             spracujVysledkyDoKlastrov(vysledkySiete);
 
-            if (vstupTrans[0].Count == 2)
+            if (zobrazVysledok && vstupTrans[0].Count == 2)
             {
                 VysledokForm vysledokForm = new VysledokForm();
                 vysledokForm.Title = "RBF";
@@ -422,7 +422,7 @@ namespace Klastrovanie_WPF
                 zobrazGraf(vysledokForm, vstupneVektory);
             }
 
-            if (vstupneHodnoty.TextVypisVysledkovCheckbox)
+            if (zobrazVysledok && vstupneHodnoty.TextVypisVysledkovCheckbox)
             {
                 VysledokText vysledokTextVypis = new VysledokText();
                 vysledokTextVypis.Title = "RBF - textový výpis";

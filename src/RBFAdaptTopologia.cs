@@ -238,7 +238,7 @@ namespace Klastrovanie_WPF
         /// metóda, ktorá slúži na spracovanie vstupných vekorov s RBF do vygenerovaných klastrov
         /// </summary>
         /// <param name="vstupneVektory">vstupné vektory pre ktoré sa spočítajú hodnoty z RDB a zaradia sa dojednotlivých klastrov</param>
-        public void spracujVektory(List<List<double>> vstupneVektory,string titulok_okna)
+        public void spracujVektory(List<List<double>> vstupneVektory,string titulok_okna, bool zobrazVysledok = true)
         {
             vysledkySiete = new List<List<double>>();
             List<double> vystupRBF;
@@ -264,14 +264,14 @@ namespace Klastrovanie_WPF
 
             spracujVysledkyDoKlastrov(vysledkySiete);
 
-            if (vstupTrans[0].Count == 2)
+            if (zobrazVysledok && vstupTrans[0].Count == 2)
             {
                 VysledokForm vysledky = new VysledokForm();
                 vysledky.Title = titulok_okna;
                 zobrazGraf(vysledky, vstupneVektory);
             }
 
-            if (vstupneHodnoty.TextVypisVysledkovCheckbox)
+            if (zobrazVysledok && vstupneHodnoty.TextVypisVysledkovCheckbox)
             {
                 VysledokText vystupOkno = new VysledokText();
                 vystupOkno.Title = titulok_okna + "- textový výpis";
@@ -489,7 +489,7 @@ namespace Klastrovanie_WPF
             {
                 RbfJednotky =       vstupneHodnoty.RANEKFModelRBFJednotky;
                 vahy =              vstupneHodnoty.RANEKFModelVahy;
-                spracujVektory(vstupneHodnoty.vstupDataTransform, "RANEKF-RBF");
+                spracujVektory(vstupneHodnoty.vstupDataTransform, "RANEKF-RBF", zobrazVysledok);
             }
             else
                 MessageBox.Show("Počet požadovaných výstupov je rôzny od počtu výstupov v načítanom RBF modeli", "Chyba");
@@ -654,7 +654,7 @@ namespace Klastrovanie_WPF
             {
                 RbfJednotky =   vstupneHodnoty.EMRANModelRBFJednotky;
                 vahy =          vstupneHodnoty.EMRANModelVahy;
-                spracujVektory(vstupneHodnoty.vstupDataTransform, "EMRAN_RBF");
+                spracujVektory(vstupneHodnoty.vstupDataTransform, "EMRAN_RBF", zobrazVysledok);
             }
             else
                 MessageBox.Show("Počet požadovaných výstupov je rôzny od počtu výstupov v načítanom RBF modeli", "Chyba");
@@ -774,7 +774,7 @@ namespace Klastrovanie_WPF
             {
                 RbfJednotky = vstupneHodnoty.GAPModelRBFJednotky;
                 vahy = vstupneHodnoty.GAPModelVahy;
-                spracujVektory(vstupneHodnoty.vstupDataTransform, "GAP_RBF");
+                spracujVektory(vstupneHodnoty.vstupDataTransform, "GAP_RBF", zobrazVysledok);
             }
             else
                 MessageBox.Show("Počet požadovaných výstupov je rôzny od počtu výstupov v načítanom RBF modeli", "Chyba");
