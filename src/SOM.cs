@@ -31,7 +31,6 @@ namespace Klastrovanie_WPF
             pocetVitazstievNeuronov = new List<int>();
             zakazNeuronov = new List<int>();
 
-            Random rn = new Random();
             for (int i = 0; i < vyska * sirka; i++)
             {
                 List<double> val = new List<double>();
